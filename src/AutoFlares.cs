@@ -9,7 +9,7 @@ public class AutoFlares : MonoBehaviour {
 		if (obj.transform.tag == "Player") {
 			PlayerManager.instance.flaresCount++;
 			PickUp ();
-			if (ModeSelector.instance.gameMode == ModeSelector.GameMode.MissionMode) {
+			if (ModeSelector.instance.gameMode == GameMode.MissionMode) {
 				MissionManager.instance.powersCollected++; 
 			}
 		}

@@ -384,15 +384,13 @@ public class MultiPregame : MonoBehaviour
         form.AddField("appversion", string.Empty);
         WWW www = new WWW("https://www.game-server.example/manvsmissiles/gamerequestv2.php", form);
 
-        // These stored handles are separate instances from the coroutines started below, so
-        // stopping them by reference does not stop the running ones.
         cancleRequestCo = CancleMatchRequest();
         requestCo = WaitForRequest(www);
 
 		
-        StartCoroutine(CancleMatchRequest());
+        StartCoroutine(cancleRequestCo);
 		
-        StartCoroutine(WaitForRequest(www));
+        StartCoroutine(requestCo);
         yield return null;
     }
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SpawnInPlaneRadius : MonoBehaviour {
+	public enum ObjectTypeSpawn {
+		bonus
+	}
+}
