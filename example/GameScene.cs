@@ -103,6 +103,7 @@ public static class GameScene {
 		Make ("MultiGameManager", inGame, typeof (MultiGameManager));
 		Make ("PlusTimerText", root, typeof (Text), typeof (PlusTimerText));
 		GameObject pregame = Make ("MultiPregame", root, typeof (MultiPregame));
+		pregame.GetComponent<MultiPregame> ().minCoins = 100;
 		Make ("CheckNetConn", pregame, typeof (CheckNetConn));
 		GameObject gameOver = Make ("MultiGameOver", root, typeof (MultiGameOver));
 		GameObject tournament = Make ("TournamentPregame", root, typeof (TournamentPregame));
@@ -170,7 +171,7 @@ public static class GameScene {
 				}
 				object value = f.GetValue (target);
 				if (value == null || value is Array array && array.Length == 0) {
-					value = Value (f.FieldType, f.Name, parent);
+					value = Value (f.FieldType, f.Name, Holder (target, f.Name, parent));
 					if (value != null) {
 						f.SetValue (target, value);
 					}
@@ -227,6 +228,20 @@ public static class GameScene {
 			return o;
 		}
 		return null;
+	}
+
+	/// <summary>A popup's texts sit inside it: lostPopupTitleText goes under lostPopup.</summary>
+	static GameObject Holder (object target, string name, GameObject parent) {
+		GameObject holder = parent;
+		int longest = 0;
+		foreach (FieldInfo f in target.GetType ().GetFields ()) {
+			string prefix = f.Name.EndsWith ("Go") ? f.Name.Substring (0, f.Name.Length - 2) : f.Name;
+			if (f.FieldType == typeof (GameObject) && f.Name != name && name.StartsWith (prefix) && prefix.Length > longest && f.GetValue (target) is GameObject go) {
+				holder = go;
+				longest = prefix.Length;
+			}
+		}
+		return holder;
 	}
 
 	static GameObject Child (string name, GameObject parent) {

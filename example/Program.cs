@@ -1,5 +1,6 @@
 // The start: loads the game's scene and reads typed commands from standard input, one a line:
 //   click Type.Method [arg]   a button: the public method on the active component of that type
+//                             (a returned value is printed)
 //   wait SECONDS              runs frames for that much game time
 //   touch X / touch           holds a touch at screen x, or lifts it
 //   key K                     holds key K down for one frame
@@ -37,7 +38,10 @@ public static class Program {
 			Component target = Active (parts [0]);
 			MethodInfo method = target.GetType ().GetMethod (parts [1]);
 			object[] args = method.GetParameters ().Select ((p, i) => words.Length > 2 + i ? Convert.ChangeType (words [2 + i], p.ParameterType) : null).ToArray ();
-			method.Invoke (target, args);
+			object result = method.Invoke (target, args);
+			if (method.ReturnType != typeof (void)) {
+				Console.WriteLine (Format (result));
+			}
 			break;
 		case "wait":
 			Engine.Run (float.Parse (words [1]));
