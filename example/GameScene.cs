@@ -72,7 +72,7 @@ public static class GameScene {
 		controller2Manager.GetComponent<Controller2Manager> ().plane = plane;
 
 		GameObject mainMenu = Make ("MainMenu", root, typeof (MainMenuGUI), typeof (ModeSelector));
-		Make ("Settings", mainMenu, typeof (Settings));
+		Make ("Settings", root, typeof (Settings));
 		GameObject modeScroll = Make ("ModeScroll", mainMenu, typeof (SnapScroll));
 		Make ("PromoBanners", mainMenu, typeof (PromoBanners)).GetComponent<PromoBanners> ().snapScroll = modeScroll.GetComponent<SnapScroll> ();
 		GameObject planesMenu = Make ("PlanesSelectorMenu", mainMenu, typeof (PlanesSelectorMenu), typeof (VIPPlaneSelector));
