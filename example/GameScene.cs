@@ -65,10 +65,14 @@ public static class GameScene {
 		GameObject controller = Make ("Controller", root, typeof (Controller));
 		GameObject buttons = Make ("TurnButtons", controller);
 		controller.GetComponent<Controller> ().controller = buttons;
-		Make ("TurnLeftButton", buttons, typeof (Controller22)).GetComponent<Controller22> ().rotateSensitivity = -1f;
-		Make ("TurnRightButton", buttons, typeof (Controller22));
+		Controller22 left = Make ("TurnLeftButton", buttons, typeof (Controller22)).GetComponent<Controller22> ();
+		left.rotateSensitivity = -1f;
+		left.player = plane;
+		Make ("TurnRightButton", buttons, typeof (Controller22)).GetComponent<Controller22> ().player = plane;
 		GameObject controller2Manager = Make ("Controller2Manager", root, typeof (Controller2Manager));
-		controller2Manager.GetComponent<Controller2Manager> ().controller2 = Make ("TouchSteering", controller2Manager, typeof (Controller2));
+		GameObject touchSteering = Make ("TouchSteering", controller2Manager, typeof (Controller2));
+		touchSteering.GetComponent<Controller2> ().player = plane;
+		controller2Manager.GetComponent<Controller2Manager> ().controller2 = touchSteering;
 		controller2Manager.GetComponent<Controller2Manager> ().plane = plane;
 
 		GameObject mainMenu = Make ("MainMenu", root, typeof (MainMenuGUI), typeof (ModeSelector));
