@@ -260,7 +260,7 @@ public class OnlineTests {
 		Assert.True (tournament.playerThis [0].activeSelf);
 		Assert.Equal ("4.", tournament.rankTexts [0].text);
 		Assert.Equal ("3.", tournament.rankTexts [1].text);
-		Assert.Equal (5, tournament.globalContent.childCount);
+		Assert.Equal (5, tournament.globalContent.Cast<Transform> ().Count ());
 		Assert.Equal ("GHOST", tournament.globalPlayersGoList [1].GetComponent<PlayerData> ().idText.text);
 		tournament.OnClickCountry ();
 		Assert.True (tournament.typesGo [1].activeSelf);

@@ -15,7 +15,6 @@ namespace UnityEngine.Advertisements
 	{
 		public static bool isInitialized;
 		public static bool isShowing;
-		public static int shownCount;
 		public static ShowResult nextResult = ShowResult.Finished;
 
 		public static void Initialize (string gameId, bool testMode) { isInitialized = true; }
@@ -23,14 +22,13 @@ namespace UnityEngine.Advertisements
 
 		public static void Show (string placementId, ShowOptions options)
 		{
-			shownCount++;
 			if (options != null && options.resultCallback != null) options.resultCallback (nextResult);
 		}
 
 		public static class Banner
 		{
-			public static bool isShowing;
-			public static void Hide () { isShowing = false; }
+			public static bool hidden;
+			public static void Hide () { hidden = true; }
 		}
 	}
 }

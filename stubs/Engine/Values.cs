@@ -187,9 +187,6 @@ namespace UnityEngine
 			Save ();
 		}
 
-		/// <summary>Forgets the store in memory so the next read loads the file again.</summary>
-		public static void Reload () { values = null; }
-
 		public static void DeleteAll ()
 		{
 			Values.Clear ();
