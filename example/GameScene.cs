@@ -142,6 +142,12 @@ public static class GameScene {
 			p.plusColor = new Color (0f, 1f, 0f);
 			p.minusColor = new Color (1f, 0f, 0f);
 		}
+		TournamentPregame board = tournament.GetComponent<TournamentPregame> ();
+		board.infoTitleText.transform.SetParent (board.infoPopup.transform);
+		board.infoInfoText.transform.SetParent (board.infoPopup.transform);
+		board.rewardText.transform.SetParent (board.rewardPopup.transform);
+		board.infoPopup.SetActive (false);
+		board.rewardPopup.SetActive (false);
 		inGame.SetActive (false);
 		pregame.SetActive (false);
 		gameOver.SetActive (false);
@@ -175,7 +181,7 @@ public static class GameScene {
 				}
 				object value = f.GetValue (target);
 				if (value == null || value is Array array && array.Length == 0) {
-					value = Value (f.FieldType, f.Name, Holder (target, f.Name, parent));
+					value = Value (f.FieldType, f.Name, f.FieldType == typeof (GameObject) ? parent : Holder (target, f.Name, parent));
 					if (value != null) {
 						f.SetValue (target, value);
 					}
