@@ -74,7 +74,6 @@ namespace UnityEngine
 	{
 		public static System.Random source = new System.Random ();
 		public static int Range (int min, int max) { return max <= min ? min : source.Next (min, max); }
-		public static float Range (float min, float max) { return min + (float)source.NextDouble () * (max - min); }
 	}
 
 	/// <summary>The clock: a fixed step set by the host, scaled by timeScale for game time.</summary>
