@@ -147,6 +147,20 @@ public static class GameScene {
 		board.infoInfoText.transform.SetParent (board.infoPopup.transform);
 		board.rewardText.transform.SetParent (board.rewardPopup.transform);
 		board.infoPopup.SetActive (false);
+		// The menu's panels hold their own texts; the offer buttons hold their countdowns.
+		DailyRewards daily = Find<DailyRewards> ();
+		Inside (daily.onRewardGo, daily.rewardText, daily.rewardImg);
+		Inside (daily.dailyRewardGo, Texts (daily, "rewardText").Concat (daily.dayTexts).Append (daily.onRewardGo.transform));
+		Inside (trialPlane.trialPlaneGo, trialPlane.MenuTimerText);
+		Inside (trialPlane.trialPanel, Texts (trialPlane, "MenuTimerText").Append (trialPlane.useButton.transform));
+		Inside (usJet.trialPlaneGo, usJet.MenuTimerText);
+		Inside (usJet.trialPanel, Texts (usJet, "MenuTimerText").Append (usJet.useButton.transform));
+		Inside (diwali.trialPlaneGo, diwali.MenuTimerText);
+		Inside (diwali.trialPanel, Texts (diwali, "MenuTimerText").Append (diwali.useButton.transform));
+		SpecialOffer offer = Find<SpecialOffer> ();
+		Inside (offer.offerButton, offer.timerText [0]);
+		Inside (offer.shopItemPanel, Texts (offer).Append (offer.timerText [1]));
+		offer.shopItemPanel.SetActive (false);
 		board.rewardPopup.SetActive (false);
 		inGame.SetActive (false);
 		pregame.SetActive (false);
@@ -158,6 +172,18 @@ public static class GameScene {
 
 	public static T Find<T> () where T : Component {
 		return Engine.FindAll<T> ().FirstOrDefault ();
+	}
+
+	/// <summary>Puts objects inside a panel, so they show and hide with it.</summary>
+	static void Inside (GameObject panel, params IEnumerable<Component> parts) {
+		foreach (Component part in parts) {
+			part.transform.SetParent (panel.transform);
+		}
+	}
+
+	/// <summary>A script's own Text fields, but those named.</summary>
+	static IEnumerable<Component> Texts (Component owner, params string[] except) {
+		return owner.GetType ().GetFields ().Where (f => f.FieldType == typeof (Text) && !except.Contains (f.Name)).Select (f => (Component) f.GetValue (owner));
 	}
 
 	static GameObject Make (string name, GameObject parent, params Type[] components) {

@@ -6,7 +6,8 @@
 //   key K                     holds key K down for one frame
 //   trigger Type              the plane enters that object's trigger
 //   screen                    prints every active Text as "object: text"
-//   show Type                 prints that component's public fields and its transform
+//   show Type                 prints that component's public fields and its transform; an object
+//                             not active in the hierarchy prints with " (hidden)"
 using System;
 using System.Collections;
 using System.Linq;
@@ -92,6 +93,9 @@ public static class Program {
 	static string Format (object value) {
 		if (value == null || value is UnityEngine.Object o && o == null) {
 			return "null";
+		}
+		if (value is GameObject go && !go.activeInHierarchy) {
+			return go.name + " (hidden)";
 		}
 		if (value is string || value is UnityEngine.Object || value.GetType ().IsPrimitive || value.GetType ().IsEnum) {
 			return value.ToString ();

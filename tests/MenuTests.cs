@@ -99,8 +99,13 @@ public class MenuTests {
 		Assert.Equal (0f, AudioListener.volume);
 		Assert.Equal ("false", PlayerPrefs.GetString ("SoundStatus"));
 		Assert.Same (settings.soundSprite [0], settings.soundButtonimage.sprite);
+		Host.Restart ();
+		Engine.Run (0.5f);
+		settings = Settings.instance;
+		Assert.Equal (0f, AudioListener.volume);
 		settings.Sound ();
 		Assert.Equal (1f, AudioListener.volume);
+		Assert.Equal ("true", PlayerPrefs.GetString ("SoundStatus"));
 
 		settings.settingsGUI.SetActive (true);
 		settings.Home ();
