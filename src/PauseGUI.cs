@@ -6,8 +6,9 @@ public class PauseGUI : MonoBehaviour {
 	void Awake () {
 		instance = this;
 		// The kept "SoundStatus" applies at launch; with no key the volume stays as it is.
-		if (PlayerPrefs.HasKey ("SoundStatus"))
+		if (PlayerPrefs.HasKey ("SoundStatus")) {
 			AudioListener.volume = PlayerPrefs.GetString ("SoundStatus") == "false" ? 0f : 1f;
+		}
 	}
 
 	/// <summary>
