@@ -29,7 +29,7 @@ public class Controller22 : MonoBehaviour,IPointerDownHandler,IPointerUpHandler 
 	
 		// Keeps turning every frame for as long as the pointer stays down.
 		if(canRotate && player != null){
-			player.transform.Rotate(Vector3.up * PlaneController.instance.steeringPower * rotateSensitivity * Time.fixedDeltaTime * 0.8f);
+			player.transform.Rotate(Vector3.up * PlaneController.instance.steeringPower * rotateSensitivity * Time.deltaTime * 0.8f);
 		}
 	}
 }

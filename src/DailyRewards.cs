@@ -163,9 +163,8 @@ public class DailyRewards : MonoBehaviour {
 	IEnumerator OnClaim () {
 		onRewardGo.SetActive (true);
 		rewardAudio.Play ();
-		yield return new WaitForSeconds (2f);
-		// Progress is saved only after the 2 s reward display. Leaving earlier keeps the day
-		// unclaimed.
+		// Progress is saved at once, before the 2 s reward display, so leaving during it keeps the
+		// claim.
 		SaveManager.Instance.state.rewardNo++;
 		SaveManager.Instance.state.rewardClaimed = true;
 
@@ -177,6 +176,7 @@ public class DailyRewards : MonoBehaviour {
 		}
 		SaveManager.Instance.UpdateState ();
 
+		yield return new WaitForSeconds (2f);
 		dailyRewardGo.SetActive (false);
 	}
 

@@ -27,7 +27,7 @@ public class GameAd : MonoBehaviour {
 			return;
 		}
 
-		adImage.gameObject.SetActive (false);
+		adImage.gameObject.SetActive (true);
 
 		// Range(0, 2) gives 0 or 1, so adSprites needs two entries.
 		id = UnityEngine.Random.Range (0, 2);

@@ -19,6 +19,7 @@ public class GetIpAddress : MonoBehaviour {
 		var resp = req.GetResponse();
 		var sr = new System.IO.StreamReader(resp.GetResponseStream());
 		var response = sr.ReadToEnd().Trim();
+		resp.Close();
 		// Expects a colon then one space in the reply, and returns the text from there up to the
 		// next '<'.
 		var parts = response.Split(':');

@@ -86,10 +86,10 @@ public class MultiGameOver : MonoBehaviour
 			if (multiGameManager.playerPositions [0] < 5) {
 				playersScoreTexts [0].color = titleTextColors [1];
 				// Payout is bet × (1 + (5 − rank) × 0.25): 2× for rank 1, then 1.75×, 1.5× and
-				// 1.25× for rank 4. The cast truncates while "f0" rounds, so a bet of 10 at rank 2
-				// pays 17 but shows 18.
+				// 1.25× for rank 4. The label shows the paid amount, truncated, so a bet of 10 at rank
+				// 2 pays and shows 17.
 				playerCoins += (int)(multiPregame.currentBetValue * (1f + (5 - multiGameManager.playerPositions [0]) * 0.25f));
-				betAmtText.text = (multiPregame.currentBetValue * (1f + (5 - multiGameManager.playerPositions [0]) * 0.25f)).ToString ("f0");
+				betAmtText.text = ((int)(multiPregame.currentBetValue * (1f + (5 - multiGameManager.playerPositions [0]) * 0.25f))).ToString ();
 				playerCoinsText.text = playerCoins.ToString ();
 
 				// Leaderboard wins grow by 5 minus rank, from 4 for first down to 1 for fourth.
@@ -191,10 +191,11 @@ public class MultiGameOver : MonoBehaviour
 			}
 
 
-		// The loop bound comes from playersPlaneExtras0. The other five arrays need at least as
+		// The loop bound comes from playersPlaneExtras0. The other six arrays need at least as
 		// many elements, and at least three for the indices used below.
 		for (int i = 0; i < playersPlaneExtras0.Length; i++) {
 			playersPlaneExtras0 [i].SetActive (false);
+			playerPlaneExtras [i].SetActive (false);
 			oppPlaneExtras [i].SetActive (false);
 			oppPlane1Extras [i].SetActive (false);
 			oppPlane2Extras [i].SetActive (false);

@@ -121,6 +121,8 @@ public class MultiPregame : MonoBehaviour
 
         matchMakingGo.SetActive(false);
 
+        SetIds();
+
         playerIdText.text = (SaveManager.Instance.state.multiPlayerId);
 
         playerCoins = (PlayerPrefs.GetInt("SPECIALPOINTS"));
@@ -132,6 +134,7 @@ public class MultiPregame : MonoBehaviour
         currentBetValue = 100;
 
         decrementButton.interactable = false;
+        incrementButton.interactable = true;
 
         // Dark text means the bet is affordable, lighter grey means it exceeds the player's coins.
         if (currentBetValue <= playerCoins)
@@ -148,8 +151,6 @@ public class MultiPregame : MonoBehaviour
 
         connPopup.SetActive(false);
         coinsPopup.SetActive(false);
-
-        SetIds();
     }
 
     /// <summary>
@@ -609,7 +610,8 @@ public class MultiPregame : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads each opponent's picture in turn; an empty URL keeps the existing image.
+    /// Loads each opponent's picture in turn; an empty URL or a failed download keeps the existing
+    /// image.
     /// </summary>
     IEnumerator SetOppImage()
     {
@@ -624,8 +626,11 @@ public class MultiPregame : MonoBehaviour
                     yield return null;
                 }
 
-                Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), 100);
-                oppPic[i].sprite = sprite;
+                if (www.error == null)
+                {
+                    Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), 100);
+                    oppPic[i].sprite = sprite;
+                }
             }
         }
     }

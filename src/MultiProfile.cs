@@ -33,8 +33,8 @@ public class MultiProfile : MonoBehaviour
     }
 
     /// <summary>
-    /// playerPicSprite stays unchanged when Play Games has no image URL or the download has not
-    /// finished.
+    /// playerPicSprite stays unchanged when Play Games has no image URL, the download has not
+    /// finished or it failed.
     /// </summary>
     IEnumerator SetImage()
     {
@@ -47,8 +47,11 @@ public class MultiProfile : MonoBehaviour
                 yield return null;
             }
 
-            Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), 100);
-            playerPicSprite = sprite;
+            if (www.error == null)
+            {
+                Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), 100);
+                playerPicSprite = sprite;
+            }
         }
 
         yield return null;

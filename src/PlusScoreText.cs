@@ -68,8 +68,8 @@ public class PlusScoreText : MonoBehaviour
             writtenScoretext.text = LocalizationManager.ScoreString;
         }
 		
-        // A new Show while a fade runs starts a second fade; both write the colours until each
-        // finishes.
+        // A new Show while a fade runs stops that fade and starts its own.
+        StopAllCoroutines();
         StartCoroutine(FadeOut());
     }
 

@@ -33,6 +33,7 @@ public class PlusTimerText : MonoBehaviour {
 		// The colour is reset so a new Show starts fully opaque.
 		text.text = "+"+value;
 		text.color = originalColor;
+		StopAllCoroutines ();
 		StartCoroutine (FadeOut());
 	}
 

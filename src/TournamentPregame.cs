@@ -168,6 +168,11 @@ public class TournamentPregame : MonoBehaviour {
 				StartCoroutine(SetDetails(www));
 			}
 		}
+		else
+		{
+			infoText.text = LocalizationManager.errorContactingServer;
+			loading.SetActive(false);
+		}
 	}
 
 	private string fixJson(string value)

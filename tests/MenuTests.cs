@@ -130,9 +130,11 @@ public class MenuTests {
 		Assert.Equal (300, PlayerPrefs.GetInt ("SPECIALPOINTS"));
 		Assert.Equal ("300", MainMenuGUI.instance.specialPointsText.text);
 		Assert.Equal ("300 coins rewarded", rewards.rewardText.text);
-		Engine.Run (2.1f);
+		// The claim is kept at once, so leaving during the reward display can't claim it again.
+		Engine.Run (0.5f);
 		Assert.Equal (4, Host.State.rewardNo);
 		Assert.True (Host.State.rewardClaimed);
+		Engine.Run (1.6f);
 		Assert.False (rewards.dailyRewardGo.activeSelf);
 	}
 
@@ -363,6 +365,7 @@ public class MenuTests {
 		ad.OnClickGameAd ();
 		Assert.Equal (ad.id == 0 ? ad.galaxyRunUrl : ad.propelmanUrl, Application.openedUrls.Last ());
 		Assert.Same (ad.adSprites [ad.id], ad.adImage.sprite);
+		Assert.True (ad.adImage.gameObject.activeSelf);
 
 		PlayerPrefs.SetString ("AdsDisabled", "true");
 		Host.Restart ();

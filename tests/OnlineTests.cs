@@ -62,6 +62,15 @@ public class OnlineTests {
 			pregame.OnClickDecrementBet ();
 		}
 		Assert.False (pregame.decrementButton.interactable);
+
+		// Leaving at the cap and coming back starts again at 100, with the bet free to rise.
+		while (pregame.currentBetValue < 100000) {
+			pregame.OnClickIncrementBet ();
+		}
+		pregame.OnHomeButtonClick ();
+		MainMenuGUI.instance.OnPlayButtonClick ();
+		Assert.Equal (100, pregame.currentBetValue);
+		Assert.True (pregame.incrementButton.interactable);
 	}
 
 	[Fact]
@@ -279,6 +288,14 @@ public class OnlineTests {
 		GUIManager.instance.Show (GUIManager.instance.tournamentPregame.gameObject);
 		Engine.Run (0.1f);
 		Assert.Equal ("No internet connection", Host.Find<TournamentPregame> ().infoText.text);
+
+		// The check passes but the leaderboard request fails: an error, and no spinner.
+		GUIManager.instance.ShowMainMenuGUI ();
+		Online.Empty ();
+		GUIManager.instance.Show (GUIManager.instance.tournamentPregame.gameObject);
+		Engine.Run (0.1f);
+		Assert.Equal ("Could not contact the server", Host.Find<TournamentPregame> ().infoText.text);
+		Assert.False (Host.Find<TournamentPregame> ().loading.activeSelf);
 
 		JsonNode scores = Online.server.data ["tournament"] ["scores"];
 		Online.server.data ["tournament"] ["scores"] = new JsonArray ();

@@ -57,6 +57,13 @@ public class PlayTests {
 		left.OnPointerUp (null);
 		Engine.Run (0.5f);
 		Assert.Equal (-40f, Yaw (), 2);
+		// Twice the frame rate turns at the same speed.
+		Time.unscaledDeltaTime = 0.01f;
+		left.OnPointerDown (null);
+		Engine.Run (0.5f);
+		left.OnPointerUp (null);
+		Time.unscaledDeltaTime = 0.02f;
+		Assert.Equal (-80f, Yaw (), 2);
 
 		Object.Destroy (GameScene.plane);
 		Engine.Frame ();
