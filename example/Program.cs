@@ -6,9 +6,8 @@
 //   key K                     holds key K down for one frame
 //   trigger Type              the plane enters that object's trigger
 //   screen                    prints every active Text as "object: text"
-//   show Type                 prints that component's public fields and its transform; an object,
-//                             or a component on one, not active in the hierarchy prints with
-//                             " (hidden)"
+//   show Type                 prints that component's public fields and its transform; an object
+//                             not active in the hierarchy prints with " (hidden)"
 using System;
 using System.Collections;
 using System.Linq;
@@ -95,8 +94,8 @@ public static class Program {
 		if (value == null || value is UnityEngine.Object o && o == null) {
 			return "null";
 		}
-		if (value is GameObject go && !go.activeInHierarchy || value is Component c && !c.gameObject.activeInHierarchy) {
-			return value + " (hidden)";
+		if (value is GameObject go && !go.activeInHierarchy) {
+			return go.name + " (hidden)";
 		}
 		if (value is string || value is UnityEngine.Object || value.GetType ().IsPrimitive || value.GetType ().IsEnum) {
 			return value.ToString ();
